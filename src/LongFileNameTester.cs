@@ -40,7 +40,6 @@ namespace Belveza.IO.FileSystem
             // The same path is used for every pass; each pass deletes the tree so the next pass
             // starts with nothing on disk.
             string pathToBigDirName = GenerateLongDirName(ref firstDir);
-            int pathtoBigDirLength = pathToBigDirName.Length;
 
             // Dann nacheinander .NET-Runtime und AlphaFS testen
             for (int a = 0; a <= 2; a++)
